@@ -149,10 +149,10 @@ public class Ates : MonoBehaviour
 					for (int i = 0; i < 2; i++)
 					{
 						Instantiate(top, AtesNoktasi[i].position, AtesNoktasi[i].rotation, MermiChild.transform);
-					}
-					if (wk.jokeraktif == false)
-					{
-						mermi--;
+						if (wk.jokeraktif == false)
+						{
+							mermi--;
+						}
 					}
 				}
 				else if (mermi == 1)

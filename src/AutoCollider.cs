@@ -6,7 +6,7 @@ public class AutoCollider : MonoBehaviour
 
 	// Use this for initialization
 	void Start () {
-		
+		SetBoxCollider();
 	}
 	
 	// Update is called once per frame
