@@ -36,6 +36,8 @@ namespace UnityEngine
 			{
 				objects.Clear();
 				invokes.Clear();
+				awoken.Clear();
+				started.Clear();
 				SceneManager.active = SceneManager.pending;
 				SceneManager.pending = null;
 				buildScene(SceneManager.active);
