@@ -90,7 +90,7 @@ public class Ates : MonoBehaviour
 				}
 				if (soundsOn == 1)
 				{
-					sk.audios.PlayOneShot(sk.NoBullet, 1.0F);
+					sk.audios.PlayOneShot(sk.shoot, 1.0F);
 				}
 			}
 			if (topsprite > 4 && topsprite < 10)
