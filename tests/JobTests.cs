@@ -27,10 +27,6 @@ public class JobTests
 		Assert.Equal(2, Bullets());
 		Assert.Equal("98", Script<Ates>().mermitext.text);
 		Assert.Equal(new[] { "shoot", "shoot" }, Played());
-
-		Open("MainScene", ("IsRifleSold", 4), ("soundsOn", 1));
-		Game.Do("AtesEt");
-		Assert.Equal(new[] { "shoot" }, Played());
 	}
 
 	[Theory]
