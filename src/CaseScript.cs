@@ -30,7 +30,7 @@ public class CaseScript : MonoBehaviour {
 	private bool wasPlayed = false;
 	private bool wasPlayedDrop = false;
 
-	private string Index;
+	private string nameUnderLine;
 
 	public Text casepricetext;
 
@@ -146,12 +146,12 @@ public class CaseScript : MonoBehaviour {
 					// different item passes.
 					if (wasPlayed == false)
 					{
-						Index = hit.collider.gameObject.name;
+						nameUnderLine = hit.collider.gameObject.name;
 						wasPlayed = true;
 					}
 				}
 
-				if (Index != hit.collider.gameObject.name)
+				if (nameUnderLine != hit.collider.gameObject.name)
 				{
 					wasPlayed = false;
 				}
